@@ -1,0 +1,34 @@
+using Common;
+using Data.Contract;
+using SapAdapterService.Contract;
+
+namespace MembershipCheckoutService
+{
+    public class SapAdapterClient
+    {
+        /// <summary>
+        /// Builds a new service proxy on every call and holds no state, so credit checks and order
+        /// placement never share a client instance.
+        /// </summary>
+        public static string VerifyCredit(Basket basket)
+        {
+            var serviceClient = ServiceFactory.CreateInstance<ISapAdapterService>();
+
+            string result = serviceClient.VerifyCredit(basket);
+
+            return result;
+        }
+
+        /// <summary>
+        /// Does not check credit itself; callers must call VerifyCredit first.
+        /// </summary>
+        public static string CreateOrder(Basket basket)
+        {
+            var serviceClient = ServiceFactory.CreateInstance<ISapAdapterService>();
+
+            string result = serviceClient.CreateOrder(basket);
+
+            return result;
+        }
+    }
+}
