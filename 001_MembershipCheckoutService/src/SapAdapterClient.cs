@@ -1,6 +1,5 @@
 using Common;
-using Data.Contract;
-using SapAdapterService.Contract;
+using NorlaNia.Oscar.Contract;
 
 namespace MembershipCheckoutService
 {
