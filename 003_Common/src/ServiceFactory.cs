@@ -57,6 +57,8 @@ namespace Common
             factory.Open();
 			I channel = factory.CreateChannel();
 			((IClientChannel)channel).Faulted += ServiceFactory_Faulted;
+			// The factory serves this one channel, so it is released when the channel closes.
+			((IClientChannel)channel).Closed += (sender, e) => factory.Abort();
 
 			return channel;
 		}
