@@ -16,7 +16,7 @@ namespace Common
 
 		public static I CreateInstance<I>() where I : class
 		{
-			string name = typeof(I).Name.ToString();
+			string name = typeof(I).Name;
 
 			// Check, replace and return share one lock, so concurrent callers get one channel per
 			// interface name.
@@ -36,7 +36,7 @@ namespace Common
 					{
 
 						((IClientChannel)_channels[name]).Abort();
-						((ICommunicationObject)(IClientChannel)_channels[name]).Close();
+						((IClientChannel)_channels[name]).Close();
                         _channels.Remove(name);
 
                         _channels.Add(name, OpenChannel<I>());
@@ -49,7 +49,7 @@ namespace Common
 
 		private static I OpenChannel<I>() where I : class
 		{
-			string name = typeof(I).Name.ToString();
+			string name = typeof(I).Name;
 
             // The interface's simple name is also the endpoint configuration name, so the config
             // needs an endpoint named after each interface.
@@ -68,12 +68,10 @@ namespace Common
 			((ICommunicationObject)sender).Abort();
 			((ICommunicationObject)sender).Close();
 
-			Type type = ((ICommunicationObject)sender).GetType();
-
             lock (_channels.SyncRoot)
 			{
 				((ICommunicationObject)sender).Faulted -= ServiceFactory_Faulted;
-                _channels.Remove(type.Name);
+                _channels.Remove(sender.GetType().Name);
 			}
 		}
 	}
