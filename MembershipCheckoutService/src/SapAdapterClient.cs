@@ -13,9 +13,7 @@ namespace MembershipCheckoutService
         {
             var serviceClient = ServiceFactory.CreateInstance<ISapAdapterService>();
 
-            string result = serviceClient.VerifyCredit(basket);
-
-            return result;
+            return serviceClient.VerifyCredit(basket);
         }
 
         /// <summary>
@@ -25,9 +23,7 @@ namespace MembershipCheckoutService
         {
             var serviceClient = ServiceFactory.CreateInstance<ISapAdapterService>();
 
-            string result = serviceClient.CreateOrder(basket);
-
-            return result;
+            return serviceClient.CreateOrder(basket);
         }
     }
 }
